@@ -126,6 +126,23 @@ internal sealed partial class StringEnumValidationAttribute<TEnum> : ValidationA
         return ValidationResult.Success;
     }
 
+    /// <summary>
+    /// Checks one non-empty value against MaxLength, AllowUndefinedValues and UnsupportedValues,
+    /// and returns null when the value passes.
+    /// </summary>
+    private ValidationResult? IsValid(TEnum value, ValidationContext validationContext)
+    {
+        var text = value.ToString()!;
+        if (text.Length > MaxLength
+            || (AllowUndefinedValues == false && TEnum.IsDefined(value) == false)
+            || UnsupportedValues.Contains(text, StringComparer.OrdinalIgnoreCase))
+        {
+            return UnsupportedValueResult(validationContext, value);
+        }
+
+        return null;
+    }
+
     private static ValidationResult UnsupportedValueResult(ValidationContext validationContext, TEnum value)
     {
         return new ValidationResult($"The {validationContext.DisplayName} field does not support the value '{value}'.", MemberNames(validationContext));

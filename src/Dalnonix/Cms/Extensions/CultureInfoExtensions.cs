@@ -79,7 +79,7 @@ internal static partial class CultureInfoExtensions
     /// <summary>
     /// Validates the <paramref name="name"/> of a known culture.
     /// </summary>
-    public static bool IsValidName(string? name, bool mayBeInvariant = false)
+    public static bool IsValidName(this string? name, bool mayBeInvariant = false)
     {
         if (string.IsNullOrEmpty(name))
         {

@@ -1,0 +1,11 @@
+/*
+ * Reads and writes IndexingType as a JSON string through the shared string enum converter.
+ */
+using Dalnonix.Cms.Contracts.V1.Services.TypeConversion;
+
+namespace Dalnonix.Cms.Contracts.V1.Content;
+
+/// <summary>
+/// Converts <see cref="IndexingType"/> to and from a JSON string.
+/// </summary>
+internal class IndexingTypeJsonConverter : StringEnumJsonConverter<IndexingType>;

@@ -1,0 +1,11 @@
+/*
+ * Reads and writes PropertyDisplayMode as a JSON string through the shared string enum converter.
+ */
+using Dalnonix.Cms.Contracts.V1.Services.TypeConversion;
+
+namespace Dalnonix.Cms.Contracts.V1.Content.Json;
+
+/// <summary>
+/// Converts <see cref="PropertyDisplayMode"/> to and from a JSON string.
+/// </summary>
+internal class PropertyDisplayModeJsonConverter : StringEnumJsonConverter<PropertyDisplayMode>;
