@@ -26,8 +26,9 @@ try
 {
     body = JsonSerializer.Deserialize(File.ReadAllText(args[1]), type, options);
 }
-catch (JsonException ex)
+catch (Exception ex) when (ex is JsonException or ArgumentException or NotSupportedException or InvalidOperationException)
 {
+    // The serializer refuses the body, a setter refuses a value, or the type can't be built.
     Console.WriteLine(ex.Message);
     return 1;
 }

@@ -43,6 +43,7 @@ internal class AccessRights : IResource
 
         Key = source.Key;
         ResourceType = source.ResourceType;
+        IsInherited = source.IsInherited;
 
         // Sizes the list to Count and fills its span directly, keeping order. The loop expects the
         // collection to yield exactly Count items: a count of 3 sets three slots, which the three

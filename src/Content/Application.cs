@@ -60,13 +60,14 @@ internal class Application : IResource, IValidatableObject
     {
         ArgumentNullException.ThrowIfNull(source);
 
-        // Strings and flags are assigned straight across, and EntryPoint takes the same
-        // ContentReference value the source holds.
+        // Strings and flags are assigned straight across, and EntryPoint and AssetsRoot take the
+        // same ContentReference values the source holds.
         Key = source.Key;
         DisplayName = source.DisplayName;
         Type = source.Type;
         Source = source.Source;
         EntryPoint = source.EntryPoint;
+        AssetsRoot = source.AssetsRoot;
         IsDefault = source.IsDefault;
         UseApplicationSpecificAssets = source.UseApplicationSpecificAssets;
         // Each host is rebuilt through ApplicationHost's copy constructor, so editing a host of
@@ -164,6 +165,7 @@ internal class Application : IResource, IValidatableObject
     /// Gets or sets the preview URL template for the application.
     /// </summary>
     [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+    [JsonObjectCreationHandling(JsonObjectCreationHandling.Populate)]
     [MaxItems]
     public IDictionary<string, string> PreviewUrlFormats { get; set; }
 

@@ -44,6 +44,7 @@ internal class ApprovalDefinition : IResource
         ResourceType = source.ResourceType;
         IsEnabled = source.IsEnabled;
         AllowSelfApproval = source.AllowSelfApproval;
+        IsInherited = source.IsInherited;
         // Requires a non-null RequireComment on the source, as the ! asserts. The spread
         // enumerates it into a new collection, so [approve, reject] is copied, and later edits to
         // the source's sequence do not reach this one.

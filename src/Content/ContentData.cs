@@ -34,5 +34,6 @@ public class ContentData
     public ContentBinding? Binding { get; set; }
 
     [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault), MaxItems]
+    [JsonObjectCreationHandling(JsonObjectCreationHandling.Populate)]
     public IDictionary<string, PropertyData> Properties { get; set; }
 }

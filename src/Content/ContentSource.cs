@@ -1,8 +1,9 @@
 /*
  * Describes an external content source: which handler type serves it, where its data comes from,
  * which content type and base type the result has, and how source properties map onto that type,
- * plus audit stamps. The Required, MaxLength, ResourceKey and ContentSourceKey attributes define
- * the checks a DataAnnotations validator applies; the class itself enforces nothing.
+ * plus audit stamps. The Required, MaxLength, ResourceKey, ContentSourceKey and
+ * StringEnumValidation attributes define the checks a DataAnnotations validator applies; the class
+ * itself enforces nothing.
  * System.Text.Json and new instances use the parameterless constructor, and the other constructor
  * copies an existing source.
  */
@@ -131,6 +132,7 @@ public class ContentSource : IResource
 	/// Gets or sets the native base type of the content type.
 	/// </summary>
 	[Required(ErrorMessage = "The 'baseType' field is required.")]
+	[StringEnumValidation<ContentBaseType>(AllowUndefinedValues = true)]
 	public ContentBaseType BaseType { get; set; }
 
 	/// <summary>

@@ -62,6 +62,7 @@ public class ContentTypeProperty : IValidatableObject
         Items = source.Items == null ? null : new ArrayItem(source.Items);
         AllowedTypes = source.AllowedTypes.ToList();
         RestrictedTypes = source.RestrictedTypes.ToList();
+        EditorSettings = source.EditorSettings;
     }
 
     [Required(ErrorMessage = "The 'type' field is required.")]

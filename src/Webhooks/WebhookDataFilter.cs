@@ -13,6 +13,7 @@ internal class WebhookDataFilter
     public string Field { get; set; } = string.Empty;
 
     [Required(ErrorMessage = "The 'operator' field is required and must be a valid operator.")]
+    [StringEnumValidation<WebhookFilterOperator>]
     public WebhookFilterOperator Operator { get; set; } = default!;
 
     [MaxLength(20, ErrorMessage = "The 'values' field must be an array type with a maximum length of '{1}'.")]

@@ -39,6 +39,15 @@ public class ApplicationTests
     }
 
     [Fact]
+    public void Preview_url_formats_read_from_json_ignore_case()
+    {
+        var application = Contract.Read<Application>("""{"previewUrlFormats":{"en":"https://a.com","EN":"https://b.com"}}""");
+
+        Assert.Equal("https://b.com", Assert.Single(application.PreviewUrlFormats).Value);
+        Assert.Single(new Application(application).PreviewUrlFormats);
+    }
+
+    [Fact]
     public void In_process_website_refuses_preview_settings()
     {
         var errors = Contract.Errors<Application>("""

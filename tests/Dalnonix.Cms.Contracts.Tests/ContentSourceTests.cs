@@ -26,11 +26,12 @@ public class ContentSourceTests
     }
 
     [Theory]
-    [InlineData("""{"key":"products","displayName":"P","type":"","sourceKey":"","sourceType":"9x","propertyMappings":{}}""",
+    [InlineData("""{"key":"products","displayName":"P","type":"","sourceKey":"","sourceType":"9x","baseType":"_page","propertyMappings":{}}""",
         "Type: The 'type' field is required.",
         "SourceKey: The 'sourceKey' field is required.",
         "SourceType: The SourceType field must start with a non-numerical character and only contain alphanumerical characters or underscore.")]
-    [InlineData("""{"key":"products","displayName":"P","type":"t","sourceKey":"s","sourceType":"st","propertyMappings":null}""", "PropertyMappings: The 'propertyMappings' field is required.")]
+    [InlineData("""{"key":"products","displayName":"P","type":"t","sourceKey":"s","sourceType":"st","baseType":"_page","propertyMappings":null}""", "PropertyMappings: The 'propertyMappings' field is required.")]
+    [InlineData("""{"key":"products","displayName":"P","type":"t","sourceKey":"s","sourceType":"st","propertyMappings":{}}""", "BaseType: The BaseType field is required.")]
     public void Source_rules_refuse_bad_values(string json, params string[] errors)
     {
         Assert.Equal(errors, Contract.Errors<ContentSource>(json));

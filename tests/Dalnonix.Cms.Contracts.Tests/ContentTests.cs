@@ -59,6 +59,15 @@ public class ContentTests
     }
 
     [Fact]
+    public void Content_data_properties_read_from_json_ignore_case()
+    {
+        var data = Contract.Read<ContentData>("""{"properties":{"Title":{"value":"a"},"title":{"value":"b"}}}""");
+
+        Assert.Equal("b", Assert.Single(data.Properties).Value.Value?.ToString());
+        Assert.True(data.Properties.ContainsKey("TITLE"));
+    }
+
+    [Fact]
     public void Composition_node_requires_node_type()
     {
         Assert.Equal(["NodeType: The 'nodeType' field is required."], Contract.Errors<CompositionNode>("""{"displayName":"Hero"}"""));

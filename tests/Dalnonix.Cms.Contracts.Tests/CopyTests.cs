@@ -24,8 +24,8 @@ public class CopyTests
     [Fact]
     public void Access_rights_and_approval_copies_have_new_lists_of_shared_items()
     {
-        var rights = Contract.Read<AccessRights>("""{"key":"k","entries":[{"type":"user","name":"ann","access":["read"]}]}""");
-        var definition = Contract.Read<ApprovalDefinition>("""{"key":"k","requireComment":["approve"],"steps":[{"name":"s","reviewers":[]}]}""");
+        var rights = Contract.Read<AccessRights>("""{"key":"k","isInherited":true,"entries":[{"type":"user","name":"ann","access":["read"]}]}""");
+        var definition = Contract.Read<ApprovalDefinition>("""{"key":"k","isInherited":true,"requireComment":["approve"],"steps":[{"name":"s","reviewers":[]}]}""");
 
         var rightsCopy = new AccessRights(rights);
         var definitionCopy = new ApprovalDefinition(definition);
@@ -36,13 +36,15 @@ public class CopyTests
         Assert.Equal(definition.RequireComment!, definitionCopy.RequireComment!);
         Assert.NotSame(definition.Steps, definitionCopy.Steps);
         Assert.Same(definition.Steps[0], definitionCopy.Steps[0]);
+        Assert.True(rightsCopy.IsInherited);
+        Assert.True(definitionCopy.IsInherited);
     }
 
     [Fact]
     public void Application_copy_clones_hosts_and_preview_formats()
     {
         var source = Contract.Read<Application>("""
-            {"key":"site","type":"website","entryPoint":"cms://content/aa3804b8987445a98a890841c844d150","hosts":[{"authority":"a.com","type":"primary"}],"previewUrlFormats":{"en":"x"}}
+            {"key":"site","type":"website","entryPoint":"cms://content/aa3804b8987445a98a890841c844d150","assetsRoot":"cms://content/bb3804b8987445a98a890841c844d150","hosts":[{"authority":"a.com","type":"primary"}],"previewUrlFormats":{"en":"x"}}
             """);
 
         var copy = new Application(source);
@@ -54,6 +56,7 @@ public class CopyTests
         Assert.Equal("x", source.PreviewUrlFormats["en"]);
         Assert.Equal("y", Assert.Single(copy.PreviewUrlFormats).Value);
         Assert.Same(source.EntryPoint, copy.EntryPoint);
+        Assert.Same(source.AssetsRoot, copy.AssetsRoot);
     }
 
     [Fact]
@@ -61,7 +64,7 @@ public class CopyTests
     {
         var source = Contract.Read<ContentType>("""
             {"key":"page","baseType":"_page","mayContainTypes":["article"],
-             "properties":{"tags":{"type":"array","enum":[{"value":"a","displayName":"A"}],"items":{"type":"string","allowedTypes":["tag"],"editorSettings":{"Size":1}}}}}
+             "properties":{"tags":{"type":"array","editorSettings":{"Width":2},"enum":[{"value":"a","displayName":"A"}],"items":{"type":"string","allowedTypes":["tag"],"editorSettings":{"Size":1}}}}}
             """);
 
         var copy = new ContentType(source);
@@ -74,6 +77,7 @@ public class CopyTests
         Assert.NotSame(source.Properties["tags"].Items.AllowedTypes, property.Items.AllowedTypes);
         Assert.NotSame(source.Properties["tags"].Items.EditorSettings, property.Items.EditorSettings);
         Assert.True(property.Items.EditorSettings!.ContainsKey("size"));
+        Assert.True(property.EditorSettings.ContainsKey("width"));
     }
 
     [Fact]

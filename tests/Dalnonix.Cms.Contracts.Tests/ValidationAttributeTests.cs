@@ -40,7 +40,7 @@ public class ValidationAttributeTests
     [InlineData("p", "Key: The key field must be a string with a minimum length of 2 characters.")]
     public void Content_source_key_attribute(string key, params string[] errors)
     {
-        Assert.Equal(errors, Contract.Errors<ContentSource>($$"""{"key":"{{key}}","displayName":"P","type":"t","sourceKey":"s","sourceType":"st"}"""));
+        Assert.Equal(errors, Contract.Errors<ContentSource>($$"""{"key":"{{key}}","displayName":"P","type":"t","sourceKey":"s","sourceType":"st","baseType":"_page"}"""));
     }
 
     [Theory]
@@ -48,6 +48,7 @@ public class ValidationAttributeTests
     [InlineData("Product", "From: The from field must start with 'graph:'.")]
     [InlineData("graph:9Product", "From: The from field must start with a non-numerical character and only contain alphanumerical characters or underscore.")]
     [InlineData("graph:P", "From: The from field must be a string with a minimum length of 2 characters.")]
+    [InlineData("graph:", "From: The from field must be a string with a minimum length of 2 characters.")]
     public void External_source_resource_key_attribute(string from, params string[] errors)
     {
         Assert.Equal(errors, Contract.Errors<ContentTypeBinding>($$"""{"key":"b1","from":"{{from}}","to":"article"}"""));

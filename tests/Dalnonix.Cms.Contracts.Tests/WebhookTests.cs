@@ -35,6 +35,7 @@ public class WebhookTests
 
     [Theory]
     [InlineData("""{"operator":"StringIn","values":["a"]}""", "Field: The 'field' field is required.")]
+    [InlineData("""{"field":"f","values":["a"]}""", "Operator: The Operator field is required.")]
     [InlineData("""{"field":"f","operator":"StringIn","values":[]}""", "Values: The 'values' field must be an array with a minimum length of '1'.")]
     [InlineData("""{"field":"f","operator":"StringIn","values":["1","2","3","4","5","6","7","8","9","10","11","12","13","14","15","16","17","18","19","20","21"]}""", "Values: The 'values' field must be an array type with a maximum length of '20'.")]
     public void Data_filter_rules_refuse_bad_values(string json, string error)

@@ -1,7 +1,7 @@
 /*
  * Validates a resource key that lives under an external source prefix, such as "graph:". A
- * non-empty value must start with the prefix, and the rest must pass the inherited length and
- * pattern rules. Null, non-string and empty values pass.
+ * non-empty value must start with the prefix, and the rest, even when empty, must pass the
+ * inherited length and pattern rules. Null, non-string and empty values pass.
  */
 using Dalnonix.Cms.Contracts.V1.DataAnnotations;
 using System.ComponentModel.DataAnnotations;
@@ -29,7 +29,15 @@ internal sealed class ExternalSourceResourceKeyAttribute(string prefix, string d
                 return new ValidationResult($"The {DisplayName} field must start with '{Prefix}'.", validationContext.MemberNames());
             }
 
-            return base.IsValid(key[Prefix.Length..], validationContext);
+            // The inherited rules let an empty rest through, so "graph:" alone is held to the
+            // minimum length here.
+            var rest = key[Prefix.Length..];
+            if (rest.Length < MinLength)
+            {
+                return new ValidationResult($"The {DisplayName} field must be a string with a minimum length of {MinLength} characters.", validationContext.MemberNames());
+            }
+
+            return base.IsValid(rest, validationContext);
         }
 
         return ValidationResult.Success;
