@@ -45,10 +45,10 @@ internal class ApprovalDefinition : IResource
         IsEnabled = source.IsEnabled;
         AllowSelfApproval = source.AllowSelfApproval;
         IsInherited = source.IsInherited;
-        // Requires a non-null RequireComment on the source, as the ! asserts. The spread
-        // enumerates it into a new collection, so [approve, reject] is copied, and later edits to
-        // the source's sequence do not reach this one.
-        RequireComment = [.. source.RequireComment!];
+        // A null RequireComment stays null. Otherwise the spread enumerates it into a new
+        // collection, so [approve, reject] is copied, and later edits to the source's sequence do
+        // not reach this one.
+        RequireComment = source.RequireComment is null ? null : [.. source.RequireComment];
 
         // Uses the same pattern as AccessRights: a list of exactly Count slots is filled through
         // its span, keeping step order. Steps 1, 2 and 3 land at indexes 0, 1 and 2, and the step

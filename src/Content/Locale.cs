@@ -41,13 +41,15 @@ public class Locale : IResource
         // A null source throws rather than yielding an empty locale.
         ArgumentNullException.ThrowIfNull(source);
 
-        // Assigns each scalar property of source, including the init-only audit properties;
+        // Assigns each scalar property of source, including the init-only audit properties, and
+        // gives AccessRights a new list of the same identities, or null when the source has none;
         // Manifest's copy constructor calls this for every locale.
         Key = source.Key;
         DisplayName = source.DisplayName;
         IsEnabled = source.IsEnabled;
         SortOrder = source.SortOrder;
         RouteSegment = source.RouteSegment;
+        AccessRights = source.AccessRights?.ToList();
         Created = source.Created;
         CreatedBy = source.CreatedBy;
         LastModified = source.LastModified;

@@ -1,7 +1,8 @@
 /*
  * Describes a property format: a key, the data type it stores, an optional item type, a display
- * name and audit fields. Instances come from the JSON constructor, the full constructor or the
- * copy constructor. DataType and ItemType have no setters, so only these constructors assign them.
+ * name and audit fields. Instances come from the short constructor, the full constructor, which
+ * JSON uses, or the copy constructor. DataType and ItemType have no setters, so only these
+ * constructors assign them.
  */
 using System.ComponentModel;
 using System.Diagnostics;
@@ -17,15 +18,16 @@ public class PropertyFormat : IResource
     /// Delegates with the item type set to the enum default, which is the same value the writer
     /// then omits.
     /// </summary>
-    [JsonConstructor]
     public PropertyFormat(string key, PropertyDataType dataType) : this(key, dataType, default)
     {
     }
 
     /// <summary>
     /// Strings start empty rather than null. The audit timestamps and IsDeleted keep their
-    /// defaults, so they are omitted when written.
+    /// defaults, so they are omitted when written. JSON binds here, so a written item type is read
+    /// back, and a missing one stays at the default.
     /// </summary>
+    [JsonConstructor]
     public PropertyFormat(string key, PropertyDataType dataType, PropertyDataType itemType)
     {
         this.Key = key;

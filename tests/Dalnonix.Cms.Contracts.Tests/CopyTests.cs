@@ -38,6 +38,7 @@ public class CopyTests
         Assert.Same(definition.Steps[0], definitionCopy.Steps[0]);
         Assert.True(rightsCopy.IsInherited);
         Assert.True(definitionCopy.IsInherited);
+        Assert.Null(new ApprovalDefinition(Contract.Read<ApprovalDefinition>("""{"key":"k","requireComment":null}""")).RequireComment);
     }
 
     [Fact]
@@ -115,7 +116,7 @@ public class CopyTests
     {
         var binding = Contract.Read<ContentTypeBinding>("""{"key":"b","from":"graph:P","to":"page","propertyMappings":{"title":{"from":"name"}}}""");
         var source = Contract.Read<ContentSource>("""{"key":"s","propertyMappings":{"key":"id"}}""");
-        var manifest = Contract.Read<Manifest>("""{"locales":[{"key":"en"}],"propertyGroups":null}""");
+        var manifest = Contract.Read<Manifest>("""{"locales":[{"key":"en","accessRights":[{"type":"role","name":"editors"}]}],"propertyGroups":null}""");
 
         var bindingCopy = new ContentTypeBinding(binding);
         var sourceCopy = new ContentSource(source);
@@ -126,6 +127,8 @@ public class CopyTests
         Assert.Same(source.PropertyMappings, sourceCopy.PropertyMappings);
         Assert.NotSame(manifest.Locales!.Single(), manifestCopy.Locales!.Single());
         Assert.Equal("en", manifestCopy.Locales!.Single().Key);
+        Assert.NotSame(manifest.Locales!.Single().AccessRights, manifestCopy.Locales!.Single().AccessRights);
+        Assert.Same(manifest.Locales!.Single().AccessRights![0], manifestCopy.Locales!.Single().AccessRights![0]);
         Assert.Null(manifestCopy.PropertyGroups);
     }
 }

@@ -22,6 +22,7 @@ public class ResourceTests
         var format = Contract.Read<PropertyFormat>("""{"key":"money","dataType":"FLOAT","displayName":"Money"}""");
         Assert.Empty(Contract.Validate(format));
         Assert.Equal("""{"key":"money","dataType":"float","displayName":"Money","createdBy":"","lastModifiedBy":""}""", Contract.Write(format));
+        Assert.Equal(PropertyDataType.String, Contract.Read<PropertyFormat>(Contract.Write(new PropertyFormat("tags", PropertyDataType.Array, PropertyDataType.String))).ItemType);
 
         var changeset = Contract.Read<Changeset>("""{"key":"release-1","displayName":"Release 1"}""");
         Assert.Empty(Contract.Validate(changeset));

@@ -51,11 +51,15 @@ internal sealed class PropertyBindingKeyValidationAttribute : ResourceKeyAttribu
     private ValidationResult? IsPropertyPartValid(string propertyReference, ValidationContext validationContext)
     {
         // Example: "hero.9title" splits into "hero" and "9title", and the second part fails the
-        // pattern. A one-character part such as "a" fails the inherited minimum length of 2.
+        // pattern. A one-character part such as "a" fails the inherited minimum length of 2, and
+        // so does the empty part between two dots or beside a leading or trailing dot, which the
+        // inherited rules would let through.
         var propertyParts = propertyReference.Split(Separator);
         foreach (var propertyPart in propertyParts)
         {
-            var result = base.IsValid(propertyPart, validationContext);
+            var result = propertyPart.Length == 0 && propertyParts.Length > 1
+                ? new ValidationResult($"The {DisplayName} field must be a string with a minimum length of {MinLength} characters.")
+                : base.IsValid(propertyPart, validationContext);
             if (result != ValidationResult.Success)
             {
                 return new ValidationResult($"The part '{propertyPart}' in property mapping '{propertyReference}' is illegal due to {result!.ErrorMessage}");
