@@ -20,14 +20,14 @@ internal partial class ResourceKeyAttribute(string displayName = "key") : Valida
     /// Plain keys start with a letter followed by at least one letter, digit or underscore. For
     /// example, "title" and "hero_2" pass, while "_page" and "9x" fail.
     /// </summary>
-    [System.Text.RegularExpressions.GeneratedRegex("^[A-Za-z][_0-9A-Za-z]+$", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.ECMAScript)]
+    [System.Text.RegularExpressions.GeneratedRegex("^[A-Za-z][_0-9A-Za-z]+$", RegexOptions.Compiled | RegexOptions.ECMAScript)]
     internal static partial Regex ResourceKeyPattern();
 
     /// <summary>
     /// References may also start with one underscore, may contain colons and may be a single
     /// letter. For example, "_page" passes here.
     /// </summary>
-    [System.Text.RegularExpressions.GeneratedRegex("^_?[A-Za-z][:_0-9A-Za-z]*$", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.ECMAScript)]
+    [System.Text.RegularExpressions.GeneratedRegex("^_?[A-Za-z][:_0-9A-Za-z]*$", RegexOptions.Compiled | RegexOptions.ECMAScript)]
     internal static partial Regex ResourceReferencePattern();
 
     /// <summary>

@@ -14,7 +14,7 @@ internal sealed partial class UrlSafeKeyAttribute(string displayName = "key") : 
     /// Keys start with a letter or digit, followed by letters, digits, hyphens or underscores. For
     /// example, "my-page-1" passes, while "-page" and "_x" fail.
     /// </summary>
-    [System.Text.RegularExpressions.GeneratedRegex("^[0-9A-Za-z][-_0-9A-Za-z]*$", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.ECMAScript)]
+    [System.Text.RegularExpressions.GeneratedRegex("^[0-9A-Za-z][-_0-9A-Za-z]*$", RegexOptions.Compiled | RegexOptions.ECMAScript)]
     internal static partial Regex UrlSafeKeyPattern();
 
     /// <summary>
