@@ -7,7 +7,6 @@
 using Dalnonix.Cms.Contracts.V1.Content.DataAnnotations;
 using Dalnonix.Cms.Contracts.V1.DataAnnotations;
 using System.ComponentModel.DataAnnotations;
-using System.Runtime.InteropServices;
 using System.Text.Json.Serialization;
 
 namespace Dalnonix.Cms.Contracts.V1.Content;
@@ -45,19 +44,8 @@ internal class AccessRights : IResource
         ResourceType = source.ResourceType;
         IsInherited = source.IsInherited;
 
-        // Sizes the list to Count and fills its span directly, keeping order. The loop expects the
-        // collection to yield exactly Count items: a count of 3 sets three slots, which the three
-        // enumerated entries then fill. The entry objects are the same ones the source holds.
-        var entries = source.Entries;
-        var count = entries.Count;
-        var list = new List<AccessControlEntry>(count);
-        CollectionsMarshal.SetCount(list, count);
-        var dest = CollectionsMarshal.AsSpan(list);
-        var i = 0;
-        foreach (var entry in entries)
-            dest[i++] = entry;
-
-        Entries = list;
+        // A new list in the same order, holding the same entry objects the source holds.
+        Entries = [.. source.Entries];
     }
 
     /// <summary>

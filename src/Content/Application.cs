@@ -72,9 +72,7 @@ internal class Application : IResource, IValidatableObject
         UseApplicationSpecificAssets = source.UseApplicationSpecificAssets;
         // Each host is rebuilt through ApplicationHost's copy constructor, so editing a host of
         // the copy leaves the source's hosts unchanged.
-        var list = new List<ApplicationHost>();
-        list.AddRange(source.Hosts.Select(h => new ApplicationHost(h)));
-        Hosts = list;
+        Hosts = [.. source.Hosts.Select(h => new ApplicationHost(h))];
         UsePreviewTokens = source.UsePreviewTokens;
         // Copies into a new case-insensitive dictionary. If the source holds keys that differ only
         // by case, which can happen when a case-sensitive dictionary was assigned to it, this copy

@@ -9,7 +9,6 @@
 using Dalnonix.Cms.Contracts.V1.Content.DataAnnotations;
 using Dalnonix.Cms.Contracts.V1.DataAnnotations;
 using System.ComponentModel.DataAnnotations;
-using System.Runtime.InteropServices;
 using System.Text.Json.Serialization;
 
 namespace Dalnonix.Cms.Contracts.V1.Content;
@@ -50,19 +49,9 @@ internal class ApprovalDefinition : IResource
         // not reach this one.
         RequireComment = source.RequireComment is null ? null : [.. source.RequireComment];
 
-        // Uses the same pattern as AccessRights: a list of exactly Count slots is filled through
-        // its span, keeping step order. Steps 1, 2 and 3 land at indexes 0, 1 and 2, and the step
+        // A new list in step order: steps 1, 2 and 3 land at indexes 0, 1 and 2, and the step
         // objects themselves are shared with the source.
-        var steps = source.Steps;
-        var count = steps.Count;
-        var list = new List<ApprovalDefinitionStep>(count);
-        CollectionsMarshal.SetCount(list, count);
-        var dest = CollectionsMarshal.AsSpan(list);
-        var i = 0;
-        foreach (var step in steps)
-            dest[i++] = step;
-
-        Steps = list;
+        Steps = [.. source.Steps];
         // The audit values are carried over, so the copy keeps the creation and modification data
         // the source holds.
         Created = source.Created;

@@ -62,38 +62,12 @@ internal class WebhookSubscription : IResource
         IsVerified = source.IsVerified;
         IsDisabled = source.IsDisabled;
 
-        var eventTypes = source.EventTypes;
-        var count = eventTypes.Count;
-        // SetCount sizes the list to Count default slots and AsSpan writes them in place without
-        // Add calls. The loop assumes the source yields exactly Count items: more would run past
-        // the span and throw, fewer would leave null entries.
-        var list = new List<string>(count);
-        System.Runtime.InteropServices.CollectionsMarshal.SetCount(list, count);
-        var span = System.Runtime.InteropServices.CollectionsMarshal.AsSpan(list);
-        var i = 0;
-        foreach (var item in eventTypes)
-        {
-            span[i++] = item;
-        }
         // The init accessor copies again with [.. value], so the stored list is a second copy and
-        // never the one built above.
-        EventTypes = list;
-
-        var filters = source.DataFilters;
-        count = filters.Count;
+        // never the one built here.
+        EventTypes = [.. source.EventTypes];
         // Only the list is new: each WebhookDataFilter object is shared with the source, so
         // changing a filter's fields through either instance shows in both.
-        List<WebhookDataFilter> filtersList = new(count);
-        System.Runtime.InteropServices.CollectionsMarshal.SetCount(filtersList, count);
-        {
-            var filterSpan = System.Runtime.InteropServices.CollectionsMarshal.AsSpan(filtersList);
-            i = 0;
-            foreach (var filter in filters)
-            {
-                filterSpan[i++] = filter;
-            }
-            DataFilters = filtersList;
-        }
+        DataFilters = [.. source.DataFilters];
         // The token string is copied as held, whether null, a real token or an obscured value.
         BearerToken = source.BearerToken;
         Created = source.Created;
