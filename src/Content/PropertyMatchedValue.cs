@@ -71,21 +71,19 @@ public readonly record struct PropertyMatchedValue : IEquatable<PropertyMatchedV
         get
         {
             object value = this._stringValue;
-            if (value ==null)
+            if (value == null)
             {
-                int? nullable = this._integerValue;
-                if (!nullable.HasValue)
+                if (!this._integerValue.HasValue)
                 {
-                    double? nullable2 = this._floatValue;
-                    if (!nullable2.HasValue)
+                    if (!this._floatValue.HasValue)
                     {
                         return this._dateTimeValue;
                     }
-                    value = nullable2.GetValueOrDefault();
+                    value = this._floatValue.Value;
                 }
                 else
                 {
-                    value = nullable.GetValueOrDefault();
+                    value = this._integerValue.Value;
                 }
             }
             return value;
@@ -102,18 +100,15 @@ public readonly record struct PropertyMatchedValue : IEquatable<PropertyMatchedV
     public override string ToString()
     {
         string text = this._stringValue;
-        if (text ==null)
+        if (text == null)
         {
-            int? nullable = this._integerValue;
-            text = nullable.HasValue ? nullable.GetValueOrDefault().ToString((IFormatProvider) CultureInfo.InvariantCulture) : null;
+            text = this._integerValue?.ToString(CultureInfo.InvariantCulture);
             if (text == null)
             {
-                double? nullable2 = this._floatValue;
-                text = nullable2.HasValue ? nullable2.GetValueOrDefault().ToString((IFormatProvider) CultureInfo.InvariantCulture) : null;
+                text = this._floatValue?.ToString(CultureInfo.InvariantCulture);
                 if (text == null)
                 {
-                    DateTimeOffset? nullable3 = this._dateTimeValue;
-                    text = nullable3.HasValue ? nullable3.GetValueOrDefault().ToString((IFormatProvider) CultureInfo.InvariantCulture) : null;
+                    text = this._dateTimeValue?.ToString(CultureInfo.InvariantCulture);
 
                     if (text == null)
                     {
@@ -154,8 +149,7 @@ public readonly record struct PropertyMatchedValue : IEquatable<PropertyMatchedV
     /// </summary>
     public static explicit operator double(PropertyMatchedValue value)
     {
-        double? nullable = value._floatValue;
-        return !nullable.HasValue ? value._integerValue.GetValueOrDefault() : nullable.GetValueOrDefault();
+        return value._floatValue ?? value._integerValue.GetValueOrDefault();
     }
 
     /// <summary>
