@@ -28,11 +28,9 @@ internal static class ModelTypeResolver
 
         // MakeGenericType builds the closed IList type at runtime from the element type chosen
         // above.
-        var resolvedType = propertyDataType == PropertyDataType.Array
+        return propertyDataType == PropertyDataType.Array
             ? typeof(IList<>).MakeGenericType(instanceType) // Set IList<string> or IList<int> for example
             : instanceType;
-
-        return resolvedType;
     }
 
     /// <summary>
@@ -42,7 +40,7 @@ internal static class ModelTypeResolver
     public static Type Resolve(PropertyDataType type)
     {
         // Compare enum value not string representation
-        var resolvedType = type switch
+        return type switch
         {
             _ when type == PropertyDataType.Boolean => typeof(bool),
             _ when type == PropertyDataType.String => typeof(string),
@@ -56,7 +54,5 @@ internal static class ModelTypeResolver
             _ when type == PropertyDataType.Component => typeof(ContentData),
             _ => typeof(object),
         };
-
-        return resolvedType;
     }
 }
