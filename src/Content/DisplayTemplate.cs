@@ -105,12 +105,12 @@ public class DisplayTemplate : IResource
             var template = (DisplayTemplate)validationContext.ObjectInstance;
             var hasNodeType = !string.IsNullOrEmpty(template.NodeType);
             // A base type counts as set only when it has a value whose Length is above zero.
-            var hasBaseFormat = template.BaseType.HasValue && template.BaseType.Value.Length > 0;
+            var hasBaseType = template.BaseType.HasValue && template.BaseType.Value.Length > 0;
             var hasContentType = !string.IsNullOrEmpty(template.ContentType);
             
             // With no target, the error is reported against NodeType, for example a template with
             // all three fields empty.
-            if (!hasNodeType && !hasBaseFormat && !hasContentType)
+            if (!hasNodeType && !hasBaseType && !hasContentType)
             {
                 return new ValidationResult($"The display template '{template.Key}' must be associated with a node type, base type or content type.", new[] { nameof(DisplayTemplate.NodeType) });
             }
@@ -120,12 +120,12 @@ public class DisplayTemplate : IResource
             // field, for example NodeType "hero" with ContentType "article" reports ContentType.
             if (hasNodeType)
             {
-                if (hasBaseFormat && hasContentType)
+                if (hasBaseType && hasContentType)
                 {
                     return new ValidationResult($"The display template '{template.Key}' is associated with multiple types. Templates can only be associated with a single type.", new[] { nameof(DisplayTemplate.NodeType) });
                 }
 
-                if (hasBaseFormat)
+                if (hasBaseType)
                 {
                     return new ValidationResult($"The display template '{template.Key}' is associated with both a node type and a base type. Templates can only be associated with a single type.", new[] { nameof(DisplayTemplate.BaseType) });
                 }
@@ -139,7 +139,7 @@ public class DisplayTemplate : IResource
             {
                 // Without a node type, only the base type plus content type pairing is an error,
                 // and it is reported on ContentType; a single target passes.
-                if (hasBaseFormat && hasContentType)
+                if (hasBaseType && hasContentType)
                 {
                     return new ValidationResult($"The display template '{template.Key}' is associated with both a base type and a content type. Templates can only be associated with a single type.", new[] { nameof(DisplayTemplate.ContentType) });
                 }

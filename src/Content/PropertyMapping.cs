@@ -11,7 +11,7 @@ namespace Dalnonix.Cms.Contracts.V1.Content;
 public record PropertyMapping
 {
     private string _from;
-    private string _to;
+    private string _binding;
 
     [Required(ErrorMessage = "The 'from' field is required.")]
     [PropertyBindingKeyValidation]
@@ -22,18 +22,18 @@ public record PropertyMapping
     }
 
     /// <summary>
-    /// Reads and writes _to and carries no validation, so an empty binding passes.
+    /// Reads and writes _binding and carries no validation, so an empty binding passes.
     /// </summary>
     public string Binding
     {
-        get => _to;
-        set => _to = value;
+        get => _binding;
+        set => _binding = value;
     }
 
     public PropertyMapping()
     {
         this._from = string.Empty;
-        this._to = string.Empty;
+        this._binding = string.Empty;
     }
 }
 
