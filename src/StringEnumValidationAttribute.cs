@@ -17,7 +17,7 @@ namespace Dalnonix.Cms.Contracts.V1;
 /// appropriate properties to override these restrictions as needed.</remarks>
 /// <typeparam name="TEnum">The string-based enum type to validate. Must implement IStringEnum<TEnum> and be a value type.</typeparam>
 [AttributeUsage(AttributeTargets.Property, Inherited = true, AllowMultiple = false)]
-internal sealed partial class StringEnumValidationAttribute<TEnum> : ValidationAttribute
+internal sealed class StringEnumValidationAttribute<TEnum> : ValidationAttribute
     where TEnum : struct, IStringEnum<TEnum>
 {
     /// <summary>
